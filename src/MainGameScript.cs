@@ -13,8 +13,8 @@ public class MainGameScript : MonoBehaviour
     public GameObject MAIN_Donut, MAIN_FRY, Garnish, EatUP, PAN, fire, FADE, Bubbles, TrayOF1stSeen, Pause_panel, BTNBOX, loding_MAin, more_BTNBOX, REPLY_BTNbox, Music_BTNBOX;
     public GameObject[] TRAY_FRT_child, HAND;
     /// <summary>
-    /// Starts at 1, so the fourth call to NXttoFrt brings it to 5, when all four donuts are in the
-    /// oil.
+    /// Starts at 1, so the fourth call to NXttoFrt brings it to 5, when all four donuts are on the
+    /// tray, and the eighth to 9, when all four are in the oil.
     /// </summary>
     int placedCount = 1;
     public Button STOVEBTN;
@@ -48,11 +48,15 @@ public class MainGameScript : MonoBehaviour
     public void NXttoFrt()
     {
         placedCount++;
-        // Exactly 5 matches only once, so the move to frying is not started twice; later calls
-        // pass 5 and never trigger it again.
+        // Exactly 5 matches only once, so the move to frying is not started twice; the donuts put
+        // into the oil pass 5 and bring it to 9, when the stove can be turned off.
         if (placedCount == 5)
         {
             StartCoroutine(W8(4));
+        }
+        else if (placedCount == 9)
+        {
+            STOVEBTN.interactable = true;
         }
     }
     public void EatUpEat_btn()
@@ -165,8 +169,8 @@ public class MainGameScript : MonoBehaviour
     }
     /// <summary>
     /// The first press lights the stove and makes the tray donuts draggable. The second press turns
-    /// it off and moves on to garnish. The button is disabled on both paths, so something else must
-    /// enable it again between them.
+    /// it off and moves on to garnish. The button is disabled on both paths; NXttoFrt enables it
+    /// again once the four donuts are in the oil.
     /// </summary>
     public void STOVE_BTN()
     {
