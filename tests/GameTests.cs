@@ -140,7 +140,7 @@ public class Jobs : Player
     [Fact]
     public void FryingEndsWhenAllFourDonutsAreInTheOil()
     {
-        List<string> said = Play(InOil(0, 0), new[] { "look PAN/0", "look TRAY_FRT_child[0]" });
+        List<string> said = Play(InOil(0, 0), new[] { "look PAN/0" });
         InOrder(said, "sound fireSound played", "Bubbles shown", "fire shown", "MAIN_FRY: fireAnimation played");
         Assert.Contains("PAN/0: shown, tag Untagged, sprite none enabled", said);
 
