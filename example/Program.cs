@@ -257,8 +257,7 @@ public static class Program
 
     /// <summary>
     /// Four plates whose children are 0 the donut, 1 the topping, 2 and 3 the sprinkles. At first only
-    /// the donut shows; on the eating plates the topping does too, since every plate is topped before
-    /// they are seen.
+    /// the donut shows.
     /// </summary>
     static GameObject[] Plates(string name, GameObject parent, bool decorated)
     {
@@ -269,7 +268,7 @@ public static class Program
             for (int j = 0; j < 4; j++)
             {
                 GameObject layer = Make(plates[i].name + "/" + j, plates[i]);
-                layer.AddComponent<Image>().enabled = j == 0 || j == 1 && !decorated;
+                layer.AddComponent<Image>().enabled = j == 0;
                 if (decorated && j > 0)
                 {
                     layer.AddComponent<Animation>();

@@ -126,9 +126,10 @@ public class GarnishScript : MonoBehaviour
                 ea.GetComponent<Image>().sprite = Topping3[chk];
                 break;
         }
-        // The Image is enabled after the sprite is set so the layer first shows with its new
-        // sprite; enabling it also counts the plate in Update's check.
+        // The Images are enabled after the sprite is set so each layer first shows with its new
+        // sprite; enabling the PLATE one also counts the plate in Update's check.
         ma.GetComponent<Image>().enabled = true;
+        ea.GetComponent<Image>().enabled = true;
         ma.GetComponent<Animation>().Play();
     }
     public void Sprinkle_BTN(int chk)
