@@ -17,7 +17,7 @@ namespace UnityEngine
         /// </summary>
         public static implicit operator bool(Object o)
         {
-            return (object)o != null && !o.destroyed;
+            return o != null && !o.destroyed;
         }
 
         /// <summary>
